@@ -1,0 +1,29 @@
+using System;
+using MonoFlop.UnityScriptBridge;
+[Serializable()]
+public enum ConstraintAxis
+{
+X,
+Y,
+Z}
+
+/// <summary>
+/// Stages of a touch gesture, from waiting for fingers through moving, zooming or rotating.
+/// </summary>
+[Serializable()]
+public enum ControlState
+{
+WaitingForFirstTouch,
+WaitingForSecondTouch,
+MovingCharacter,
+WaitingForMovement,
+ZoomingCamera,
+RotatingCamera,
+WaitingForNoFingers}
+
+[Serializable()]
+public enum crosshairTypes
+{
+Friend,
+Foe,
+Other}

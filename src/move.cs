@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.CompilerServices;
+using MonoFlop.UnityScriptBridge;
+[Serializable()]
+public class move : MonoBehaviour
+{
+private GameObject tweenTarget;
+
+public override void Start()
+{
+move thisRoller = this;
+tweenTarget = gameObject;
+thisRoller.roll("right");
+}
+
+/// <summary>
+/// Each move calls roll again through onComplete with the opposite direction, so the object swings
+/// 200 units each way, taking 18 seconds per leg, forever. Any other direction string stops the
+/// loop.
+/// </summary>
+private void roll(string direction)
+{
+
+string selected = direction;
+
+if ((selected == "right")){
+iTween.MoveTo(tweenTarget, new Hash(
+"x", (transform.position.x + 200),
+"onComplete", "roll",
+"onCompleteParams", "left",
+"time", 18));
+}else{
+if ((selected == "left")){
+iTween.MoveTo(tweenTarget, new Hash(
+"x", (transform.position.x - 200),
+"onComplete", "roll",
+"onCompleteParams", "right",
+"time", 18));
+}
+}
+}
+
+public override void Main()
+{
+}
+}
