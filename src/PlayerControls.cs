@@ -102,12 +102,12 @@ public class PlayerControls : MonoBehaviour
 			if (!(hitPoints < maximumHitPoints * 0.2f) && damage <= 20f)
 			{
 				audio.PlayOneShot(painLittle, 1f / audio.volume);
-				gotHitTimer = Time.time + Random.Range(painLittle.length * 2f, painLittle.length * 3f);
+				gotHitTimer = Time.time + UnityEngine.Random.Range(painLittle.length * 2f, painLittle.length * 3f);
 			}
 			else
 			{
 				audio.PlayOneShot(painBig, 1f / audio.volume);
-				gotHitTimer = Time.time + Random.Range(painBig.length * 2f, painBig.length * 3f);
+				gotHitTimer = Time.time + UnityEngine.Random.Range(painBig.length * 2f, painBig.length * 3f);
 			}
 		}
 		// Only a negative total starts Die; exactly 0 hit points does not.

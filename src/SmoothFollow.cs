@@ -16,7 +16,7 @@ public class SmoothFollow : MonoBehaviour
 	public int ammoCountMissile;
 	private float healthGUIWidth;
 	public BulletLauncher missileLauncBul;
-	public MissileLauncher missileLauncMis;
+	public PlayerWeapons missileLauncMis;
 	public GUIText ColpiTirati;
 	public GUIText gotTarget;
 	public int gotTargetCount;
@@ -99,7 +99,7 @@ public class SmoothFollow : MonoBehaviour
 		print("weapob ************** = " + weapon);
 		
 		if(weapon == "missile")
-			MissileLauncher.canShoot = true;
+			PlayerWeapons.canShoot = true;
 		else
 		{
 			// Any weapon other than missile gets four times the saved ammo, for example 10 becomes

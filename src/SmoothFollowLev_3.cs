@@ -18,7 +18,7 @@ public class SmoothFollowLev_3 : MonoBehaviour {
 	public  float maximumHitPoints = 100.0f;
 	public  int ammoCountMissile;
 	private float healthGUIWidth;
-	public MissileLauncher missileLauncher;	
+	public PlayerWeapons missileLauncher;	
 	public GUIText ColpiTirati;
 	public GUIText gotTarget;
 	public int gotTargetCount =0;

@@ -1,12 +1,13 @@
 using System;
 using System.Runtime.CompilerServices;
 using MonoFlop.UnityScriptBridge;
+using UnityEngine;
 [Serializable()]
 public class move : MonoBehaviour
 {
 private GameObject tweenTarget;
 
-public override void Start()
+public virtual void Start()
 {
 move thisRoller = this;
 tweenTarget = gameObject;
@@ -40,7 +41,7 @@ iTween.MoveTo(tweenTarget, new Hash(
 }
 }
 
-public override void Main()
+public virtual void Main()
 {
 }
 }

@@ -1,5 +1,6 @@
 using System;
 using MonoFlop.UnityScriptBridge;
+using UnityEngine;
 /// <summary>
 /// Copies the inspector defaults into PlayerPrefs so other scenes can read each level's ammo,
 /// target count and time limit by key.
@@ -27,7 +28,7 @@ public int TempoDisponibile_4 = 240;
 public bool deletePlayerPref = false;
 public bool isADVGame = false;
 
-public override void Start()
+public virtual void Start()
 {
 
 // Runs before the checks below, so clearing everything makes every Configured flag read 0 again
@@ -74,7 +75,7 @@ PlayerPrefs.SetInt("TempoDisponibile_4", TempoDisponibile_4);
 }
 }
 
-public override void Main()
+public virtual void Main()
 {
 }
 

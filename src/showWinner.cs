@@ -1,5 +1,6 @@
 using System;
 using MonoFlop.UnityScriptBridge;
+using UnityEngine;
 [Serializable()]
 public class showWinner : MonoBehaviour
 {
@@ -14,7 +15,7 @@ public float closeSeconds = 6f;
 
 public GUISkin newSkin;
 
-public override void Start()
+public virtual void Start()
 {
 Debug.Log("[showWinner] Start");
 // Turns on the winner image and hides the gameplay GUI and both weapon objects; all four
@@ -26,7 +27,7 @@ aereoMissile.SetActive(false);
 aereoBullet.SetActive(false);
 }
 
-public override void Update()
+public virtual void Update()
 {
 // On touch platforms a new touch does nothing, so only the space key on other platforms leaves
 // this screen.
@@ -45,7 +46,7 @@ Application.LoadLevel(0);
 }
 }
 
-public override void thePauseMenu()
+public virtual void thePauseMenu()
 {
 GUI.BeginGroup(new Rect(((Screen.width / 2) - (150)), 50, 300, 200));
 GUI.Box(new Rect(0, 0, 300, 250), string.Empty);
@@ -59,13 +60,13 @@ Application.LoadLevel(0);
 GUI.EndGroup();
 }
 
-public override void OnGUI()
+public virtual void OnGUI()
 {
 GUI.skin = newSkin;
 thePauseMenu();
 }
 
-public override void Main()
+public virtual void Main()
 {
 }
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class InsertPlayerName : MonoBehaviour {
+	
+	public static bool finishInsertName;
+}
