@@ -12,8 +12,7 @@ public class GetPlayerNameScript : MonoBehaviour
     public virtual void Start ()
     {
 		print("starting level -> " + startingLevel);
-        // The keyboard opens preloaded with inputName, and the name stored later is inputName, not
-        // the keyboard text.
+        // The keyboard opens preloaded with inputName; the name stored later is the keyboard text.
         keyboard = iPhoneKeyboard.Open (inputName, iPhoneKeyboardType.Default);
     }
     
@@ -24,6 +23,7 @@ public class GetPlayerNameScript : MonoBehaviour
 		    // name again and starts another go coroutine.
 		    if (keyboard.done)
 		    	{
+			    inputName = keyboard.text;
 			    Debug.Log("DONE User input is: " + inputName);					
 				PlayerPrefs.SetString("CurrentPlayerName", inputName);
                 print("inserito -> " + inputName);
@@ -101,8 +101,7 @@ public class GetPlayerNameScript : MonoBehaviour
 	    	{
 	    		
 	    		print ("scelto Level 4");
-	    		// Level 4 stores currentLevel 4, the same value as level 3.
-	    		PlayerPrefs.SetInt("currentLevel", 4);
+	    		PlayerPrefs.SetInt("currentLevel", 5);
 	    		PlayerPrefs.SetInt("MaxNumMunizioni", PlayerPrefs.GetInt("MaxNumMunizioni_4"));
 				PlayerPrefs.SetInt("BersagliDaColpire", PlayerPrefs.GetInt("BersagliDaColpire_4"));
 				PlayerPrefs.SetInt("TempoDisponibile", PlayerPrefs.GetInt("TempoDisponibile_4"));

@@ -16,13 +16,14 @@ public class GuiAvviso : MonoBehaviour
     
     public virtual void OnGUI ()
     {
-       	// Once past the limit the object is destroyed at the end of the frame, so the box and text
-       	// below are still drawn in that call.
+       	// Once past the limit the text is cleared and the object destroyed, and nothing more is
+       	// drawn or written.
        	if (Time.time > startObject + 10)
 	    {
 		    compGui.text = "";
 		    print("onGui->  " + secAlive);
 		    Destroy(gameObject);	
+		    return;
 	    }
        
 	    int startAreaX = ((Screen.width) / 2) - (400 / 2);

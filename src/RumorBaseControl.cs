@@ -32,11 +32,10 @@ public class RumorBaseControl : MonoBehaviour
             string musicChoosed = PlayerPrefs.GetString("MusicChoosed");
             print("[RumorBaseControl] musicChoosed -> " + musicChoosed);
 
-            // The "ActionMusic" choice plays FusionMusic; an unknown or empty choice leaves the
-            // scene clip in place.
+            // An unknown or empty choice leaves the scene clip in place.
             if (musicChoosed == "ActionMusic")
             {
-                audio.clip = FusionMusic;
+                audio.clip = ActionMusic;
                 audio.loop = true;
             }
             else if (musicChoosed == "FusionMusic")
