@@ -11,6 +11,8 @@ public abstract class Play : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
 
+	static Play() { Scenes.Register(); }
+
 	protected Play()
 	{
 		PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
@@ -19,10 +21,23 @@ public abstract class Play : IDisposable
 		Screen.width = 800;
 		Screen.height = 480;
 		Application.platform = RuntimePlatform.LinuxPlayer;
+		Input.acceleration = Vector3.zero;
+		Input.SetAxis("Horizontal", 0);
+		Input.SetAxis("Vertical", 0);
 		Console.SetOut(output);
 	}
 
 	protected string Log { get { return output.ToString(); } }
+
+	// Runs the start's commands, one a line.
+	protected static void Run(string commands)
+	{
+		foreach (string line in commands.Split('\n')) Program.Run(line);
+	}
+
+	protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public void Dispose() { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
 }

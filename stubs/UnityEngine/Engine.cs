@@ -34,8 +34,17 @@ namespace UnityEngine
 			foreach (KeyValuePair<int, KeyValuePair<string, Action>> s in scenes) if (s.Value.Key == name) pendingLevel = s.Key;
 		}
 
+		public static void Load(string scene)
+		{
+			int index;
+			pendingLevel = -1;
+			if (int.TryParse(scene, out index)) Load(index);
+			else { LoadLevel(scene); if (pendingLevel >= 0) Load(pendingLevel); }
+		}
+
 		public static void Load(int index)
 		{
+			if (!scenes.ContainsKey(index)) { Debug.LogError("Level " + index + " couldn't be loaded"); pendingLevel = -1; return; }
 			foreach (GameObject g in objects) g.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();

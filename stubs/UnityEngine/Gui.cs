@@ -4,7 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -218,26 +218,34 @@ namespace UnityEngine
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Log(clip); }
 	}
 
-	// A real HTTP GET; HttpClient honours the http_proxy variable.
+	// A real HTTP GET; HttpClient honours the http_proxy variable. It runs on a thread of its own that
+	// the process waits for, as a game that stays open would.
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
-		readonly Task<HttpResponseMessage> request;
-		string failure;
+		HttpResponseMessage response;
+		Exception failure;
+		volatile bool done;
 
-		public WWW(string url) { request = client.GetAsync(url); }
+		public WWW(string url)
+		{
+			new Thread(() =>
+			{
+				try { response = client.GetAsync(url).Result; }
+				catch (Exception e) { failure = e.GetBaseException(); }
+				done = true;
+			}).Start();
+		}
 
-		public bool isDone { get { return request.IsCompleted; } }
+		public bool isDone { get { return done; } }
 
 		public string error
 		{
 			get
 			{
-				if (!request.IsCompleted) return null;
-				if (request.IsFaulted) return request.Exception.InnerException.Message;
-				if (request.IsCanceled) return "Request timed out";
-				if (!request.Result.IsSuccessStatusCode) failure = (int)request.Result.StatusCode + " " + request.Result.ReasonPhrase;
-				return failure;
+				if (!done) return null;
+				if (failure != null) return failure.Message;
+				return response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
 			}
 		}
 
