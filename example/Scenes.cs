@@ -135,13 +135,13 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Ship(string name, GameObject explosion, GameObject win)
+	static GameObject Ship(string name, GameObject explosion, GameObject win, GUIText altimeter, Transform speed)
 	{
 		GameObject ship = Make(name, false, null, new Vector3(0, 20, 0));
 		ship.tag = "Player";
 		PlayerControls controls = ship.AddComponent<PlayerControls>();
-		controls.GuiAltimetro = Text("GUIAltimetro");
-		controls.guiSpeedElement = Make("GUISpeed").transform;
+		controls.GuiAltimetro = altimeter;
+		controls.guiSpeedElement = speed;
 		controls.explosion = explosion;
 		controls.collideExplotionAudio = Art<AudioClip>("collideExplotionAudio");
 		controls.youWinTexture = win;
@@ -158,7 +158,7 @@ public static class Scenes
 	{
 		GameObject explosion = Explosion();
 		GameObject bullet = Engine.Asset(Make("Bullet"));
-		Body(bullet, 0.1f, 0);
+		Body(bullet, 1, 0);
 		Sphere(bullet, 0.5f);
 		bullet.AddComponent<BulletTrajectory>().explosion = explosion;
 
@@ -171,12 +171,14 @@ public static class Scenes
 		Make("Beacon", true, transponder);
 		GameObject scenery = Make("Scenery");
 
-		GameObject missileShip = Ship("PlayerMissile", explosion, win);
+		GUIText altimeter = Text("GUIAltimetro");
+		Transform speed = Make("GUISpeed").transform;
+		GameObject missileShip = Ship("PlayerMissile", explosion, win, altimeter, speed);
 		Make("MissileLauncher", true, missileShip);
 		Make("SecondWeapon", true, missileShip);
 		PlayerWeapons missiles = missileShip.AddComponent<PlayerWeapons>();
 		missiles.die = Art<AudioClip>("missileShot");
-		GameObject bulletShip = Ship("PlayerBullet", explosion, win);
+		GameObject bulletShip = Ship("PlayerBullet", explosion, win, altimeter, speed);
 		BulletLauncher bullets = bulletShip.AddComponent<BulletLauncher>();
 		bullets.missile = bullet;
 		bullets.die = Art<AudioClip>("bulletShot");
@@ -234,7 +236,7 @@ public static class Scenes
 		Make("FullSignPanel", true, fullSign);
 		Target("TargetFull", "hideTargetCompleto", new Vector3(30, 0, 60), true, managers, fullSign);
 		Target("TubeTarget", "hideTarget", new Vector3(0, -40, 200), false, managers, null);
-		Sphere(Make("Rock", true, null, new Vector3(0, -31, 140)), 15);
+		Sphere(Make("Rock", true, null, new Vector3(60, 0, 100)), 15);
 
 		GameObject enemyBase = Make("EnemyBase", true, null, new Vector3(40, 20, 60));
 		GameObject enemy = Make("Enemy", true, enemyBase);
