@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			double h = angle * Mathf.Deg2Rad / 2;
 			Vector3 a = axis.normalized * (float)Math.Sin(h);
@@ -90,7 +90,6 @@ namespace UnityEngine
 				else { ey = Math.Atan2(-r20, r00); ez = 0; }
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap(double rad)

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force }
-
 	public class Rigidbody : Component
 	{
 		public float mass = 1, drag;
@@ -48,13 +46,11 @@ namespace UnityEngine
 		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -153,7 +149,7 @@ namespace UnityEngine
 				if (q <= 0 || disc < 0) continue;
 				float t = -b - (float)Math.Sqrt(disc);
 				if (t < 0 || t > distance) continue;
-				hits.Add(new RaycastHit { collider = c, point = origin + d * t, distance = t });
+				hits.Add(new RaycastHit { collider = c, distance = t });
 			}
 			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
 			return hits.ToArray();
