@@ -209,6 +209,7 @@ public class MenuTests : Play
 	{
 		string file = Path.GetTempFileName();
 		new Thread(() => MessageServer.Serve(18571, "YOUR_SECRET_KEY", file)) { IsBackground = true }.Start();
+		Thread.Sleep(500);
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:18571");
 		AtMainMenu();
 		Run("click Send Message\ntype 1 see you at the ring, pilots: the message is longer than forty characters\nclick Ok");
