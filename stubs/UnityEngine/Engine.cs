@@ -45,8 +45,7 @@ namespace UnityEngine
 		public static void Load(int index)
 		{
 			if (!scenes.ContainsKey(index)) { Debug.LogError("Level " + index + " couldn't be loaded"); pendingLevel = -1; return; }
-			foreach (GameObject g in objects) g.destroyed = true;
-			objects.Clear();
+			foreach (GameObject g in objects.ToArray()) Gone(g);
 			coroutines.Clear();
 			destroys.Clear();
 			pendingLevel = -1;
@@ -220,18 +219,21 @@ namespace UnityEngine
 			return root;
 		}
 
+		static void Gone(GameObject g)
+		{
+			g.destroyed = true;
+			foreach (Component c in g.components) c.destroyed = true;
+			objects.Remove(g);
+			coroutines.RemoveAll(c => c.owner.gameObject == g);
+		}
+
 		static void DestroyNow(Object obj)
 		{
 			GameObject go = obj as GameObject;
 			if (go)
 			{
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
-				foreach (GameObject g in Tree(go))
-				{
-					g.destroyed = true;
-					objects.Remove(g);
-					coroutines.RemoveAll(c => c.owner.gameObject == g);
-				}
+				foreach (GameObject g in Tree(go)) Gone(g);
 			}
 			else if (obj)
 			{

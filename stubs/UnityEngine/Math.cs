@@ -168,7 +168,7 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin { get { return x; } set { width += x - value; x = value; } }
+		public float xMin { get { return x; } }
 		public float xMax { get { return x + width; } set { width = value - x; } }
 	}
 
