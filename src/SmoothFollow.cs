@@ -84,9 +84,9 @@ public class SmoothFollow : MonoBehaviour
 		
 		weapon = PlayerPrefs.GetString("ShipWeapon");
 		// GetString returns an empty string for a missing key, so a player with no saved weapon
-		// gets missiles.
+		// gets bullets, the ship that WeaponBaseControl shows.
 		if(weapon == String.Empty)
-			weapon = "missile";
+			weapon = "bullet";
 		
 		// Stores the full bar width once, before LateUpdate starts shrinking it, so the bar always
 		// shrinks from the original size.

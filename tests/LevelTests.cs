@@ -7,7 +7,7 @@ public class LevelTests : Play
 	// A level scene with the settings that the mission's start copies to the shared keys.
 	static void Level(int scene, string weapon = "bullet", int level = 2, int ammo = 10, int targets = 35, int time = 240)
 	{
-		PlayerPrefs.SetString("ShipWeapon", weapon);
+		if (weapon != null) PlayerPrefs.SetString("ShipWeapon", weapon);
 		PlayerPrefs.SetInt("currentLevel", level);
 		PlayerPrefs.SetInt("MaxNumMunizioni", ammo);
 		PlayerPrefs.SetInt("BersagliDaColpire", targets);
@@ -98,13 +98,17 @@ public class LevelTests : Play
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
+	// With no weapon chosen (null: no ShipWeapon stored) the level is a bullet one too.
 	[Theory]
-	[InlineData(RuntimePlatform.LinuxPlayer, "key space")]
-	[InlineData(RuntimePlatform.Android, "tap 10 10")]
-	public void BulletsAreShotFromTheLauncher(RuntimePlatform platform, string shot)
+	[InlineData(RuntimePlatform.LinuxPlayer, "key space", "bullet")]
+	[InlineData(RuntimePlatform.Android, "tap 10 10", "bullet")]
+	[InlineData(RuntimePlatform.LinuxPlayer, "key space", null)]
+	public void BulletsAreShotFromTheLauncher(RuntimePlatform platform, string shot, string weapon)
 	{
 		Application.platform = platform;
-		Level(3);
+		Level(3, weapon);
+		Assert.True(Shown("PlayerBullet"));
+		Assert.Equal("40", Get<GUIText>("GUIAmmo").text);
 		Vector3 spawn = Ship.TransformPoint(new Vector3(0.07f, 0, 0.5f));
 		Run(shot);
 		Assert.Equal(39, Get<BulletLauncher>("PlayerBullet").MaxMunizioniCount);

@@ -5,8 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts with empty PlayerPrefs in a file of its own, a desktop platform, an 800x480 screen,
-// and the lines that the game logs collected.
+// Each test starts as a new run: empty PlayerPrefs in a file of its own, weapons that can't shoot yet,
+// a desktop platform, an 800x480 screen, and the lines that the game logs collected.
 public abstract class Play : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
@@ -24,6 +24,7 @@ public abstract class Play : IDisposable
 		Input.acceleration = Vector3.zero;
 		Input.SetAxis("Horizontal", 0);
 		Input.SetAxis("Vertical", 0);
+		BulletLauncher.canShoot = PlayerWeapons.canShoot = false;
 		Console.SetOut(output);
 	}
 
