@@ -18,6 +18,16 @@ public static class Program
 
 	static void Frames(int n) { for (int i = 0; i < Math.Max(n, 1); i++) Engine.Frame(); }
 
+	// What an object shows on the HUD: a GUIText's text and colour, a GUITexture's state and inset.
+	static string Hud(GameObject g)
+	{
+		GUIText text = g.GetComponent<GUIText>();
+		GUITexture texture = g.GetComponent<GUITexture>();
+		if (text != null) return " text \"" + text.text + "\" " + text.material.color;
+		if (texture != null) return " texture " + (texture.enabled ? "enabled " : "disabled ") + texture.pixelInset;
+		return "";
+	}
+
 	// Runs one command and at least one frame; false once the command is quit.
 	public static bool Run(string line)
 	{
@@ -38,6 +48,10 @@ public static class Program
 			case "axis": Input.SetAxis(a[0], Number(a[1])); break;
 			case "tap": Input.AddTouch(TouchPhase.Began, Number(a[0]), Number(a[1])); break;
 			case "drag": Input.AddTouch(TouchPhase.Moved, Number(a[0]), Number(a[1])); break;
+			case "notify":
+				Transform player = GameObject.FindWithTag("Player").transform;
+				GameObject.Find(a[0]).SendMessage("onPlayerDie", new Notification(player, a.Length > 1 ? a[1] : null));
+				break;
 			case "tilt": Input.acceleration = new Vector3(Number(a[0]), Number(a[1]), Number(a[2])); break;
 			case "keyboard": Frames(1); iPhoneKeyboard.TypeLine(rest); break;
 			case "gui":
@@ -47,7 +61,7 @@ public static class Program
 			case "objects":
 				Frames(1);
 				foreach (GameObject g in Engine.Objects)
-					if (g.activeInHierarchy) Console.WriteLine(g.name + " " + g.transform.position + " " + g.transform.eulerAngles);
+					if (g.activeInHierarchy) Console.WriteLine(g.name + " " + g.transform.position + " " + g.transform.eulerAngles + Hud(g));
 				return true;
 			case "prefs":
 				Frames(1);

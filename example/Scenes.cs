@@ -135,9 +135,9 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Ship(string name, GameObject explosion, GameObject win, GUIText altimeter, Transform speed)
+	static GameObject Ship(string name, bool active, GameObject explosion, GameObject win, GUIText altimeter, Transform speed)
 	{
-		GameObject ship = Make(name, false, null, new Vector3(0, 20, 0));
+		GameObject ship = Make(name, active, null, new Vector3(0, 20, 0));
 		ship.tag = "Player";
 		PlayerControls controls = ship.AddComponent<PlayerControls>();
 		controls.GuiAltimetro = altimeter;
@@ -158,7 +158,7 @@ public static class Scenes
 	{
 		GameObject explosion = Explosion();
 		GameObject bullet = Engine.Asset(Make("Bullet"));
-		Body(bullet, 1, 0);
+		Body(bullet, 0.1f, 0);
 		Sphere(bullet, 0.5f);
 		bullet.AddComponent<BulletTrajectory>().explosion = explosion;
 
@@ -173,26 +173,32 @@ public static class Scenes
 
 		GUIText altimeter = Text("GUIAltimetro");
 		Transform speed = Make("GUISpeed").transform;
-		GameObject missileShip = Ship("PlayerMissile", explosion, win, altimeter, speed);
+		// Level 3 knows only the missile ship: it is there alone, with its camera, from the start.
+		GameObject missileShip = Ship("PlayerMissile", lev3, explosion, win, altimeter, speed);
 		Make("MissileLauncher", true, missileShip);
 		Make("SecondWeapon", true, missileShip);
 		PlayerWeapons missiles = missileShip.AddComponent<PlayerWeapons>();
 		missiles.die = Art<AudioClip>("missileShot");
-		GameObject bulletShip = Ship("PlayerBullet", explosion, win, altimeter, speed);
-		BulletLauncher bullets = bulletShip.AddComponent<BulletLauncher>();
-		bullets.missile = bullet;
-		bullets.die = Art<AudioClip>("bulletShot");
-
-		WeaponBaseControl weapons = Make("WeaponBaseControl").AddComponent<WeaponBaseControl>();
-		weapons.PlayerMissile = missileShip;
-		weapons.PlayerBullet = bulletShip;
+		GameObject bulletShip = null;
+		BulletLauncher bullets = null;
+		WeaponBaseControl weapons = null;
+		if (!lev3)
+		{
+			bulletShip = Ship("PlayerBullet", false, explosion, win, altimeter, speed);
+			bullets = bulletShip.AddComponent<BulletLauncher>();
+			bullets.missile = bullet;
+			bullets.die = Art<AudioClip>("bulletShot");
+			weapons = Make("WeaponBaseControl").AddComponent<WeaponBaseControl>();
+			weapons.PlayerMissile = missileShip;
+			weapons.PlayerBullet = bulletShip;
+		}
 		GameObject insertName = Make("InsertLeaderBoardName", false);
 		insertName.AddComponent<InsertPlayerName>();
-		MonoBehaviour[] managers = new MonoBehaviour[2];
-		for (int i = 0; i < 2; i++)
+		MonoBehaviour[] managers = new MonoBehaviour[lev3 ? 1 : 2];
+		for (int i = 0; i < managers.Length; i++)
 		{
 			GameObject ship = i == 0 ? missileShip : bulletShip;
-			GameObject cam = Make(i == 0 ? "CameraMissile" : "CameraBullet", false, null, new Vector3(0, 25, -10));
+			GameObject cam = Make(i == 0 ? "CameraMissile" : "CameraBullet", lev3, null, new Vector3(0, 25, -10));
 			cam.AddComponent<Camera>();
 			Audio(cam);
 			cam.AddComponent<PauseMenuScript>();
@@ -226,8 +232,8 @@ public static class Scenes
 				follow.levelTreIntro = Art<AudioClip>("levelTreIntro");
 				follow.levelQuattroIntro = Art<AudioClip>("levelQuattroIntro");
 				managers[i] = follow;
+				if (i == 0) weapons.CameraMissile = cam; else weapons.CameraBullet = cam;
 			}
-			if (i == 0) weapons.CameraMissile = cam; else weapons.CameraBullet = cam;
 		}
 
 		Target("TargetSign", "hideTarget", new Vector3(0, 12, 30), true, managers, Make("Sign"));
@@ -244,7 +250,7 @@ public static class Scenes
 		Sphere(enemy, 2);
 		enemy.AddComponent<SentryGun>();
 		TurretScript turret = enemy.AddComponent<TurretScript>();
-		turret.target = bulletShip.transform;
+		turret.target = (lev3 ? missileShip : bulletShip).transform;
 		turret.gunBarrel = Make("GunBarrel", true, enemy).transform;
 
 		RumorBaseControl music = Make("Music").AddComponent<RumorBaseControl>();

@@ -98,7 +98,8 @@ public class LevelTests : Play
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
-	// With no weapon chosen (null: no ShipWeapon stored) the level is a bullet one too.
+	// With no weapon chosen (null: no ShipWeapon stored) the level is a bullet one too. Quick shots
+	// fly ahead of the ship and don't hit each other.
 	[Theory]
 	[InlineData(RuntimePlatform.LinuxPlayer, "key space", "bullet")]
 	[InlineData(RuntimePlatform.Android, "tap 10 10", "bullet")]
@@ -114,6 +115,9 @@ public class LevelTests : Play
 		Assert.Equal(39, Get<BulletLauncher>("PlayerBullet").MaxMunizioniCount);
 		Assert.Contains("[sound] bulletShot", Log);
 		Assert.True(Vector3.Distance(spawn, Get<Transform>("Bullet(Clone)").position) < 1.5f);
+		Run("wait 0.2\n" + shot + "\nwait 0.2\n" + shot + "\nwait 0.2\n" + shot + "\nwait 0.5");
+		Assert.Equal(36, Get<BulletLauncher>("PlayerBullet").MaxMunizioniCount);
+		Assert.DoesNotContain("[sound] pain", Log);
 	}
 
 	[Fact]
@@ -339,7 +343,7 @@ public class LevelTests : Play
 		Level(5, "missile", 3, time: 10);
 		Get<SmoothFollowLev_3>("CameraMissile").gotTargetCount = 3;
 		Run("frame");
-		Get<SmoothFollowLev_3>("CameraMissile").SendMessage("onPlayerDie", new Notification(Ship, null));
+		Run("notify CameraMissile");
 		Assert.Equal(after, keys.Select(PlayerPrefs.GetInt).ToArray());
 		Assert.Equal(slot, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
 		Assert.Equal(slot > 0, Shown("InsertLeaderBoardName"));
@@ -384,9 +388,11 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Level3TargetsCountEveryEntry()
+	public void Level3HasTheMissileShipAloneAndCountsEveryEntry()
 	{
-		Level(5, "missile");
+		Level(5);
+		Assert.True(Shown("PlayerMissile") && Shown("CameraMissile"));
+		Assert.False(Shown("PlayerBullet"));
 		Get<Collider>("TargetCenter").isTrigger = true;
 		Ahead("TargetSign", 1);
 		Run("frame");
@@ -450,10 +456,10 @@ public class LevelTests : Play
 	public void PlayerDieNoticeLogsTheSenderAndData()
 	{
 		Level(3);
-		Get<SmoothFollow>("CameraBullet").SendMessage("onPlayerDie", new Notification(Ship, null));
+		Run("notify CameraBullet");
 		Assert.Contains("Received notification from: PlayerBullet (Transform)", Log);
 		Assert.Contains("And the data object was null!", Log);
-		Get<SmoothFollow>("CameraBullet").SendMessage("onPlayerDie", new Notification(Ship, 5));
+		Run("notify CameraBullet 5");
 		Assert.Contains("And it included a data object: 5", Log);
 	}
 

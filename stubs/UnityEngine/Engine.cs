@@ -50,6 +50,7 @@ namespace UnityEngine
 			destroys.Clear();
 			pendingLevel = -1;
 			Application.loadedLevel = index;
+			Debug.Log("[scene] " + index + " " + scenes[index].Key);
 			levelLoadTime = time;
 			building = true;
 			try { scenes[index].Value(); }
