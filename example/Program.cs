@@ -48,10 +48,6 @@ public static class Program
 			case "axis": Input.SetAxis(a[0], Number(a[1])); break;
 			case "tap": Input.AddTouch(TouchPhase.Began, Number(a[0]), Number(a[1])); break;
 			case "drag": Input.AddTouch(TouchPhase.Moved, Number(a[0]), Number(a[1])); break;
-			case "notify":
-				Transform player = GameObject.FindWithTag("Player").transform;
-				GameObject.Find(a[0]).SendMessage("onPlayerDie", new Notification(player, a.Length > 1 ? a[1] : null));
-				break;
 			case "tilt": Input.acceleration = new Vector3(Number(a[0]), Number(a[1]), Number(a[2])); break;
 			case "keyboard": Frames(1); iPhoneKeyboard.TypeLine(rest); break;
 			case "gui":

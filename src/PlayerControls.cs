@@ -119,6 +119,7 @@ public class PlayerControls : MonoBehaviour
 
 	public virtual IEnumerator Die()
 	{
+		NotificationCenter.DefaultCenter().PostNotification(this, "onPlayerDie");
 		if (die != null)
 		{
 			AudioSource.PlayClipAtPoint(die, transform.position);

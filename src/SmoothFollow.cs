@@ -61,6 +61,7 @@ public class SmoothFollow : MonoBehaviour
 	
 	public void Awake()
 	{
+		NotificationCenter.DefaultCenter().AddObserver(this, "onPlayerDie");
 		camera.fieldOfView = 40;
 		
 		//--------------- GUI Position for AdMo

@@ -68,6 +68,7 @@ public class SmoothFollowLev_3 : MonoBehaviour {
 	
 	void Awake()
 	{
+		NotificationCenter.DefaultCenter().AddObserver(this, "onPlayerDie");
 		// Read before the bar is ever shrunk, so it stays the full width that the fill fraction
 		// scales.
 		healthGUIWidth = healthGUI.pixelInset.width;

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -334,19 +335,39 @@ public class LevelTests : Play
 	[InlineData(new[] { 900, 800, 700, 600, 500 }, 0, new[] { 900, 800, 700, 600, 500 })]
 	[InlineData(new[] { 900, 800, 700, 600, 100 }, 5, new[] { 900, 800, 700, 600, 300 })]
 	[InlineData(new[] { 900, 800, 200, 100, 50 }, 3, new[] { 900, 800, 300, 200, 100 })]
-	[InlineData(new[] { 200, 100, 50, 20, 10 }, 1, new[] { 300, 200, 100, 50, 20 })]
 	public void TopFiveInsertionShiftsTheLowerScores(int[] table, int slot, int[] after)
 	{
-		string[] keys = { "PointPrimo", "PointSecondo", "PointTerzo", "PointQuarto", "PointQuinto" };
-		for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(keys[i], table[i]);
-		PlayerPrefs.SetFloat("ForwardSpeed", 100);
-		Level(5, "missile", 3, time: 10);
-		Get<SmoothFollowLev_3>("CameraMissile").gotTargetCount = 3;
-		Run("frame");
-		Run("notify CameraMissile");
-		Assert.Equal(after, keys.Select(PlayerPrefs.GetInt).ToArray());
+		Level3Death(table);
+		Assert.Equal(after, TopFive);
 		Assert.Equal(slot, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
 		Assert.Equal(slot > 0, Shown("InsertLeaderBoardName"));
+	}
+
+	[Fact]
+	public void Level3DeathEntersTheScoreFirstThenSecond()
+	{
+		Level3Death(new[] { 200, 100, 50, 20, 10 });
+		Assert.Equal(new[] { 300, 200, 100, 50, 20 }, TopFive);
+		Assert.Equal(1, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
+		Assert.True(Shown("InsertLeaderBoardName"));
+		Get<PlayerControls>("PlayerMissile").ApplyDamage(1);
+		Assert.Equal(new[] { 300, 300, 200, 100, 50 }, TopFive);
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
+	}
+
+	static readonly string[] TopFiveKeys = { "PointPrimo", "PointSecondo", "PointTerzo", "PointQuarto", "PointQuinto" };
+
+	static int[] TopFive { get { return TopFiveKeys.Select(PlayerPrefs.GetInt).ToArray(); } }
+
+	// Mission 3 at 300 points (3 targets at speed 100), then the ship dies.
+	static void Level3Death(int[] table)
+	{
+		for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(TopFiveKeys[i], table[i]);
+		PlayerPrefs.SetFloat("ForwardSpeed", 100);
+		Level(5, "missile", 4, time: 10);
+		Get<SmoothFollowLev_3>("CameraMissile").gotTargetCount = 3;
+		Run("frame");
+		Get<PlayerControls>("PlayerMissile").ApplyDamage(101);
 	}
 
 	[Fact]
@@ -453,14 +474,18 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void PlayerDieNoticeLogsTheSenderAndData()
+	public void PlayerDeathPostsTheNoticeToTheLevelCamera()
 	{
-		Level(3);
-		Run("notify CameraBullet");
-		Assert.Contains("Received notification from: PlayerBullet (Transform)", Log);
-		Assert.Contains("And the data object was null!", Log);
-		Run("notify CameraBullet 5");
-		Assert.Contains("And it included a data object: 5", Log);
+		Level(4, level: 3);
+		Get<PlayerControls>("PlayerBullet").ApplyDamage(101);
+		Assert.Single(Regex.Matches(Log, "Received notification from: PlayerBullet \\(PlayerControls\\)"));
+		Assert.Single(Regex.Matches(Log, "And the data object was null!"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PointPrimo"));
+		// The level loads again; only its new camera hears the next death.
+		Run("wait 1.1");
+		Get<PlayerControls>("PlayerBullet").ApplyDamage(101);
+		Assert.Equal(2, Regex.Matches(Log, "And the data object was null!").Count);
+		Assert.DoesNotContain("onPlayerDie has no receiver", Log);
 	}
 
 	[Theory]
