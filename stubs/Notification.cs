@@ -1,5 +1,6 @@
 // Stand-in for a community notification-center script (not served by any registry): the center
-// that keeps observers by notice name and posts to them, and the notice (who sent it, what it carries).
+// that keeps observers by notice name and posts to them, and the notice (who sent it, what it
+// carries).
 using System.Collections.Generic;
 using UnityEngine;
 
