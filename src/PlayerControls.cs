@@ -110,8 +110,8 @@ public class PlayerControls : MonoBehaviour
 				gotHitTimer = Time.time + UnityEngine.Random.Range(painBig.length * 2f, painBig.length * 3f);
 			}
 		}
-		// Only a negative total starts Die; exactly 0 hit points does not.
-		if (!(hitPoints >= 0f))
+		// Only the hit that takes the total below 0 starts Die; exactly 0 hit points does not.
+		if (!(hitPoints >= 0f) && hitPoints + damage >= 0f)
 		{
 			StartCoroutine(Die());
 		}

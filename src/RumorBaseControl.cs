@@ -16,8 +16,7 @@ public class RumorBaseControl : MonoBehaviour
     public AudioClip FusionMusic;
 
     /// <summary>
-    /// Music starts ten seconds after load whatever soundON is; when soundON is 1 the clip is left
-    /// as assigned in the scene instead of the player's choice.
+    /// Music starts ten seconds after load unless soundON is 1, which leaves it silent.
     /// </summary>
     public virtual void Awake()
     {
@@ -25,8 +24,8 @@ public class RumorBaseControl : MonoBehaviour
         bool isMobileDevice = true;
         int soundON = PlayerPrefs.GetInt("soundOnOff");
         print("SoundON -> " + soundON);
-        StartCoroutine(Wait());
         if (soundON == 1) return;
+        StartCoroutine(Wait());
         if (isMobileDevice)
         {
             string musicChoosed = PlayerPrefs.GetString("MusicChoosed");

@@ -149,8 +149,9 @@ public class SmoothFollowLev_3 : MonoBehaviour {
 		transform.LookAt (target);	
 		
 		// The bar drops by one per frame, not per second: 25000 lasts about 417 seconds at 60
-		// frames per second.
-		hitPoints --;
+		// frames per second. It stands still while the game is paused.
+		if (Time.timeScale > 0)
+			hitPoints --;
 		
 		// setPoints sees the points from the previous frame, since points is recomputed only
 		// further down.

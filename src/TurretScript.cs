@@ -56,13 +56,12 @@ public class TurretScript : MonoBehaviour {
 			Vector3 direction = target.position - gunBarrel.position;
 			
 			//Attempt the cast, and store all of the RaycastHits in newHitArray.
-			RaycastHit[] newHitArray = Physics.RaycastAll (transform.position, direction, direction.magnitude);
+			RaycastHit[] newHitArray = Physics.RaycastAll (gunBarrel.position, direction, direction.magnitude);
 			
 			//Now - using a handy foreach loop, we run through each of the objects that our raycast hit.
 			debugInfo = string.Empty;
-			// The ray starts at transform.position, but its direction and length run from
-			// gunBarrel to the target. Any collider it crosses other than the target's fails the
-			// check, whatever the hit order.
+			// The ray runs from gunBarrel to the target. Any collider it crosses other than the
+			// target's fails the check, whatever the hit order.
 			foreach(RaycastHit rayHit in newHitArray) {
 				
 				//Now, we debug the name of the object just to make sure that we're seeing exactly what we're hitting.

@@ -34,14 +34,13 @@ public class GetLevel_4_GameData : MonoBehaviour{
 		tempo = (GUILayout.TextField (tempo, 25));
 		GUILayout.Label ("Target To Hit Max : 58");
 		TargetNum = (GUILayout.TextField (TargetNum, 25));
-		// int.Parse throws on empty or non-numeric text, so Save stops before any key is written
-		// if the ammunition field is bad, or after some keys if a later field is bad.
-		if (GUILayout.Button ("Save"))
+		// Save stores nothing while a field is empty or not a number.
+		int valoreMissili, valoreBersagli, valoreTempo;
+		if (GUILayout.Button ("Save") && int.TryParse(missileNum, out valoreMissili) && int.TryParse(TargetNum, out valoreBersagli) && int.TryParse(tempo, out valoreTempo))
 		{
-			PlayerPrefs.SetInt("MaxNumMunizioni_4", int.Parse(missileNum));
-			PlayerPrefs.SetInt("BersagliDaColpire_4", int.Parse(TargetNum));
+			PlayerPrefs.SetInt("MaxNumMunizioni_4", valoreMissili);
+			PlayerPrefs.SetInt("BersagliDaColpire_4", valoreBersagli);
 			
-			int valoreTempo = int.Parse(tempo);
 			int valoreTempoTemp = int.Parse(tempo);
 			// Minutes map to stored values: 1 gives -48, 2 gives 12, 3 gives 72, and 4 or more
 			// gives minutes times 24, e.g. 6 gives 144. Zero or negative input is stored
@@ -65,8 +64,6 @@ public class GetLevel_4_GameData : MonoBehaviour{
 			}
 	
 			PlayerPrefs.SetInt("TempoDisponibile_4", valoreTempo);
-			// The flag is written after the three values, so a parse failure leaves the flag as it
-			// was.
 			PlayerPrefs.SetInt("Configured_Lev_4", 1); 		// VALORE 0 = niente settaggi SICURI
 															// VALORE 1 = settaggi impostati
 			mainMenu.active = true;

@@ -325,6 +325,9 @@ public class LevelTests : Play
 		Level(5, "missile", 4, time: 100);
 		Run("frame 9");
 		Assert.Equal(200 * 0.9f, Get<GUITexture>("GUIHealthBar").pixelInset.width, 1);
+		Run("click pause\nframe 9");
+		Assert.Equal(200 * 0.89f, Get<GUITexture>("GUIHealthBar").pixelInset.width, 1);
+		Run("click Resume");
 		Get<SmoothFollowLev_3>("CameraMissile").gotTargetCount = 3;
 		Run("wait 2");
 		Assert.Equal(0, Application.loadedLevel);
@@ -335,24 +338,13 @@ public class LevelTests : Play
 	[InlineData(new[] { 900, 800, 700, 600, 500 }, 0, new[] { 900, 800, 700, 600, 500 })]
 	[InlineData(new[] { 900, 800, 700, 600, 100 }, 5, new[] { 900, 800, 700, 600, 300 })]
 	[InlineData(new[] { 900, 800, 200, 100, 50 }, 3, new[] { 900, 800, 300, 200, 100 })]
+	[InlineData(new[] { 200, 100, 50, 20, 10 }, 1, new[] { 300, 200, 100, 50, 20 })]
 	public void TopFiveInsertionShiftsTheLowerScores(int[] table, int slot, int[] after)
 	{
 		Level3Death(table);
 		Assert.Equal(after, TopFive);
 		Assert.Equal(slot, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
 		Assert.Equal(slot > 0, Shown("InsertLeaderBoardName"));
-	}
-
-	[Fact]
-	public void Level3DeathEntersTheScoreFirstThenSecond()
-	{
-		Level3Death(new[] { 200, 100, 50, 20, 10 });
-		Assert.Equal(new[] { 300, 200, 100, 50, 20 }, TopFive);
-		Assert.Equal(1, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
-		Assert.True(Shown("InsertLeaderBoardName"));
-		Get<PlayerControls>("PlayerMissile").ApplyDamage(1);
-		Assert.Equal(new[] { 300, 300, 200, 100, 50 }, TopFive);
-		Assert.Equal(2, PlayerPrefs.GetInt("CurrentInsertingClassifica"));
 	}
 
 	static readonly string[] TopFiveKeys = { "PointPrimo", "PointSecondo", "PointTerzo", "PointQuarto", "PointQuinto" };
@@ -436,7 +428,7 @@ public class LevelTests : Play
 		Run("wait 9.9");
 		Assert.DoesNotContain("[sound] " + clip, Log);
 		Run("wait 0.2");
-		Assert.Contains("[sound] " + clip, Log);
+		Assert.Equal(sound == 0, Log.Contains("[sound] " + clip));
 		Assert.Equal(sound == 0, Get<AudioSource>("Music").loop);
 	}
 

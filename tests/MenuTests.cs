@@ -108,15 +108,18 @@ public class MenuTests : Play
 		Assert.Equal(100, PlayerPrefs.GetInt("MaxNumMunizioni_L"));
 	}
 
-	[Fact]
-	public void SaveWithAFieldThatIsNotANumberStopsThere()
+	// The targets field is bad: the ammunition before it is not stored either, and the form stays.
+	[Theory]
+	[InlineData("Learning Mission", "Learning", "L", 100)]
+	[InlineData("Mission 3", "3", "3", 80)]
+	[InlineData("Mission 4", "4", "4", 140)]
+	public void SaveWithAFieldThatIsNotANumberStoresNothing(string mission, string form, string level, int ammo)
 	{
 		AtMainMenu();
-		Run("click Set Missions\nclick Set Mission 2\ntype 1 60\ntype 3 many\nclick Save");
-		Assert.Contains("System.FormatException", Log);
-		Assert.Equal(60, PlayerPrefs.GetInt("MaxNumMunizioni_2"));
-		Assert.Equal(new[] { 40, 280, 0 }, new[] { PlayerPrefs.GetInt("BersagliDaColpire_2"), PlayerPrefs.GetInt("TempoDisponibile_2"), PlayerPrefs.GetInt("Configured_Lev_2") });
-		Assert.True(Shown("GetLevel_2_GameData"));
+		Run("click Set Missions\nclick Set " + mission + "\ntype 1 60\ntype 3 many\nclick Save");
+		Assert.DoesNotContain("Exception", Log);
+		Assert.Equal(ammo, PlayerPrefs.GetInt("MaxNumMunizioni_" + level));
+		Assert.True(Shown("GetLevel_" + form + "_GameData"));
 	}
 
 	[Theory]
