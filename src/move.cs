@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using MonoFlop.UnityScriptBridge;
+using Boo.Lang;
 using UnityEngine;
 [Serializable()]
 public class move : MonoBehaviour

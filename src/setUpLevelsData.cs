@@ -1,5 +1,5 @@
 using System;
-using MonoFlop.UnityScriptBridge;
+using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Copies the inspector defaults into PlayerPrefs so other scenes can read each level's ammo,

@@ -1,5 +1,5 @@
 using System;
-using MonoFlop.UnityScriptBridge;
+using Boo.Lang;
 using UnityEngine;
 [Serializable()]
 public class showWinner : MonoBehaviour
