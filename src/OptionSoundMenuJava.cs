@@ -30,32 +30,32 @@ public class OptionSoundMenuJava : MonoBehaviour
 	{
 		GUI.skin = mainmenuSkin;
 		// Layout is in 800x480 units; on 1600x960 the area's 270,120 lands at 540,240 pixels.
-		GUI.matrix = Matrix4x4.Scale(new Vector3((float)Screen.width / 800f, (float)Screen.height / 480f, 1f));
-		GUILayout.BeginArea(new Rect(270f, 120f, (float)Screen.width, (float)Screen.height));
+		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 800f, Screen.height / 480f, 1f));
+		GUILayout.BeginArea(new Rect(270f, 120f, Screen.width, Screen.height));
 		if (GUILayout.Button("Sound ON"))
 		{
 			// 0 means sound on; PlayerControls skips the explosion sound only at 1.
 			PlayerPrefs.SetInt("soundOnOff", 0);
 			PlayerPrefs.SetInt("SetSoundByOptionGui", 0);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Sound OFF"))
 		{
 			PlayerPrefs.SetInt("SetSoundByOptionGui", 1);
 			PlayerPrefs.SetInt("soundOnOff", 1);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Choose the music"))
 		{
 			chooseMusic.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Back To Main Menu"))
 		{
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		GUILayout.EndArea();
 	}

@@ -31,8 +31,8 @@ public class OptionSpeedMenuJava : MonoBehaviour
 		GUI.skin = mainmenuSkin;
 		// Centres the area; Screen.width / 2 is integer division, so width 801 with areaWidth 300
 		// gives x = 250.
-		float x = (float)(Screen.width / 2) - areaWidth / 2f;
-		float y = (float)(Screen.height / 2) - areaHeight / 2f;
+		float x = Screen.width / 2 - areaWidth / 2f;
+		float y = Screen.height / 2 - areaHeight / 2f;
 		GUILayout.BeginArea(new Rect(x, y, areaWidth, areaHeight));
 		GUILayout.Label("Flying Speed Settig");
 		if (GUILayout.Button("Fly Speed Low"))
@@ -42,35 +42,35 @@ public class OptionSpeedMenuJava : MonoBehaviour
 			PlayerPrefs.SetFloat("ForwardSpeed", 50f);
 			PlayerPrefs.SetInt("SetSpeedByOptionGui", 1);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Fly Speed Normal"))
 		{
 			PlayerPrefs.SetInt("SetSpeedByOptionGui", 1);
 			PlayerPrefs.SetFloat("ForwardSpeed", 100f);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Fly Speed Fast Low"))
 		{
 			PlayerPrefs.SetInt("SetSpeedByOptionGui", 1);
 			PlayerPrefs.SetFloat("ForwardSpeed", 150f);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Fly Speed Fast"))
 		{
 			PlayerPrefs.SetInt("SetSpeedByOptionGui", 1);
 			PlayerPrefs.SetFloat("ForwardSpeed", 200f);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		if (GUILayout.Button("Fly Speed Very Fast"))
 		{
 			PlayerPrefs.SetInt("SetSpeedByOptionGui", 1);
 			PlayerPrefs.SetFloat("ForwardSpeed", 300f);
 			mainMenu.active = true;
-			(base.gameObject as GameObject).active = false;
+			base.gameObject.active = false;
 		}
 		GUILayout.EndArea();
 	}

@@ -15,12 +15,12 @@ public class PauseMenuScript : MonoBehaviour
 		// 300-pixel group centred horizontally.
 		if (Screen.width == 2048)
 		{
-			GUI.matrix = Matrix4x4.Scale(new Vector3((float)Screen.width / 1024f, (float)Screen.height / 768f, 1f));
-			GUI.BeginGroup(new Rect(302f, 20f, (float)Screen.width, (float)Screen.height));
+			GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 1024f, Screen.height / 768f, 1f));
+			GUI.BeginGroup(new Rect(302f, 20f, Screen.width, Screen.height));
 		}
 		else
 		{
-			GUI.BeginGroup(new Rect((float)(Screen.width / 2 - 150), 50f, 300f, 200f));
+			GUI.BeginGroup(new Rect(Screen.width / 2 - 150, 50f, 300f, 200f));
 		}
 		GUI.Box(new Rect(0f, 0f, 300f, 250f), string.Empty);
 		if (GUI.Button(new Rect(55f, 50f, 180f, 30f), "Resume"))

@@ -303,7 +303,7 @@ public class PlayerControls : MonoBehaviour
 			if (tc.phase == TouchPhase.Moved)
 			{
 				// Touch height sets a 0..1 throttle; 240 on a 480-pixel screen gives 0.5.
-				normalizedSpeed = tc.position.y / (float)Screen.height;
+				normalizedSpeed = tc.position.y / Screen.height;
 				guiSpeedElement.position = new Vector3(0f, normalizedSpeed, 0f);
 			}
 		}

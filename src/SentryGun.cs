@@ -14,7 +14,7 @@ public class SentryGun : MonoBehaviour {
     /// </summary>
     public virtual void Start() {
         if (this.target == null) {
-            if ((bool) GameObject.FindWithTag("Player")) this.target = GameObject.FindWithTag("Player").transform;
+            if (GameObject.FindWithTag("Player")) this.target = GameObject.FindWithTag("Player").transform;
         }
         if (Screen.width > 600) {
             this.shootAngleDistance = 360;

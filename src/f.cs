@@ -26,7 +26,7 @@ public class f : MonoBehaviour {
             float distance = Vector3.Distance(closestPoint, explosionPosition);
             float hitPoints = 1f - Mathf.Clamp01(distance / this.explosionRadius);
             hitPoints *= this.explosionDamage;
-            (hit as Collider).SendMessageUpwards("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
+            hit.SendMessageUpwards("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
         }
         colliders = Physics.OverlapSphere(explosionPosition, this.explosionRadius);
         int j = 0;
@@ -35,9 +35,9 @@ public class f : MonoBehaviour {
             Collider hit = collider2[j];
             // Force pass runs after all damage is sent. The upward modifier of 3 lifts hit bodies
             // as well as pushing them out.
-            if ((bool) hit.rigidbody) hit.rigidbody.AddExplosionForce(this.explosionPower, explosionPosition, this.explosionRadius, 3.0F);
+            if (hit.rigidbody) hit.rigidbody.AddExplosionForce(this.explosionPower, explosionPosition, this.explosionRadius, 3.0F);
         }
-        if ((bool) this.particleEmitter) {
+        if (this.particleEmitter) {
             this.particleEmitter.emit = true;
             yield return new WaitForSeconds(0.5F);
             this.particleEmitter.emit = false;
