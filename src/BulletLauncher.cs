@@ -29,7 +29,7 @@ public class BulletLauncher : MonoBehaviour {
             if (Input.GetMouseButtonDown(0) && BulletLauncher.canShoot) {
                 // Spawn point is 0.07 right and 0.5 forward in local space. TransformPoint also
                 // applies this object's scale.
-                Vector3 pos = new Vector3(0.07F, 0F, 0.5F) * 1F;
+                Vector3 pos = new Vector3(0.07F, 0F, 0.5F);
                 pos = transform.TransformPoint(pos);
                 GameObject bulletClone = UnityEngine.Object.Instantiate(this.missile, pos, this.transform.rotation) as GameObject;
                 // Stops the new bullet from hitting the launcher it spawns inside.
@@ -39,7 +39,7 @@ public class BulletLauncher : MonoBehaviour {
                 } else this.audio.PlayOneShot(this.die, 1.0F / this.audio.volume);
             }
         } else if (Input.GetKeyDown("space") && BulletLauncher.canShoot) {
-            Vector3 pos = new Vector3(0.07F, 0F, 0.5F) * 1F;
+            Vector3 pos = new Vector3(0.07F, 0F, 0.5F);
             pos = transform.TransformPoint(pos);
             GameObject bulletClone = UnityEngine.Object.Instantiate(this.missile, pos, this.transform.rotation) as GameObject;
             Physics.IgnoreCollision(bulletClone.collider, this.collider);

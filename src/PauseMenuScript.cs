@@ -26,8 +26,7 @@ public class PauseMenuScript : MonoBehaviour
 		if (GUI.Button(new Rect(55f, 50f, 180f, 30f), "Resume"))
 		{
 			Time.timeScale = 1f;
-			PauseMenuScript pauseMenuScript;
-			pauseMenuScript = this.GetComponent("PauseMenuScript") as PauseMenuScript;
+			PauseMenuScript pauseMenuScript = this.GetComponent("PauseMenuScript") as PauseMenuScript;
 			pauseMenuScript.isEnabled = 0;
 		}
 		if (GUI.Button(new Rect(55f, 100f, 180f, 30f), "Main Menu"))

@@ -195,7 +195,6 @@ public class PlayerControls : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnCollisionEnter(Collision collision)
 	{
-		ContactPoint contact = default(ContactPoint);
 		int currLevel = PlayerPrefs.GetInt("currentLevel");
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.BlackBerryPlayer)
 		{
@@ -203,7 +202,7 @@ public class PlayerControls : MonoBehaviour
 			{
 				audio.PlayOneShot(collideExplotionAudio, 1f / audio.volume);
 			}
-			contact = collision.contacts[0];
+			ContactPoint contact = collision.contacts[0];
 			// Explosion spawns 5 units out along the first contact's normal.
 			UnityEngine.Object.Instantiate(explosion, contact.point + contact.normal * 5f, Quaternion.identity);
 			yield return new WaitForSeconds(1f);
@@ -235,8 +234,8 @@ public class PlayerControls : MonoBehaviour
 		}
 		else
 		{
-			ContactPoint contactTS = collision.contacts[0];
-			UnityEngine.Object.Instantiate(explosion, contactTS.point + contactTS.normal * 5f, Quaternion.identity);
+			ContactPoint contact = collision.contacts[0];
+			UnityEngine.Object.Instantiate(explosion, contact.point + contact.normal * 5f, Quaternion.identity);
 			if (SoundON != 1)
 			{
 				audio.PlayOneShot(collideExplotionAudio, 1f / audio.volume);
@@ -313,10 +312,8 @@ public class PlayerControls : MonoBehaviour
 	{
 		rigidbody.AddRelativeForce(0f, 0f, normalizedSpeed * forwardForce);
 		Vector3 inputTilt = Input.acceleration;
-		float adjustedTiltY = default(float);
 		// The 0.4 offset makes a device held with acceleration y of -0.4 read as level pitch.
-		adjustedTiltY = inputTilt.y + 0.4f;
-		inputTilt.y = (adjustedTiltY);
+		inputTilt.y += 0.4f;
 		euler.y = euler.y + inputTilt.x * turnSpeed;
 		euler.z = Mathf.Lerp(euler.z, (0f - inputTilt.x) * maxTurnLean, 0.2f);
 		euler.x = Mathf.Lerp(euler.x, inputTilt.y * maxTilt, 0.2f);

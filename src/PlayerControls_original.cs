@@ -95,9 +95,8 @@ public class PlayerControls_original : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
         {
-            int i = 0;
             Touch[] touches = Input.touches;
-            for (int n = touches.Length; i < n; i++)
+            for (int i = 0; i < touches.Length; i++)
             {
                 Touch touch = touches[i];
                 if (touch.phase == TouchPhase.Began)

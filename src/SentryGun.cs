@@ -46,8 +46,7 @@ public class SentryGun : MonoBehaviour {
         RaycastHit hit = default(RaycastHit);
         // The target counts as seen only when the first thing the line hits is the target itself.
         // Any collider in between blocks it.
-        bool result_1 = Physics.Linecast(this.transform.position, target.position, out hit) && hit.transform == this.target;
-        return result_1;
+        return Physics.Linecast(this.transform.position, target.position, out hit) && hit.transform == this.target;
     }
     public SentryGun() {
         this.attackRange = 30;

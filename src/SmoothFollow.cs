@@ -53,8 +53,7 @@ public class SmoothFollow : MonoBehaviour
 			// A zero time scale also makes Time.deltaTime zero, so the camera damping in
 			// LateUpdate stops while paused.
 			Time.timeScale = 0;
-			PauseMenuScript script = null;
-			script = (PauseMenuScript)GetComponent("PauseMenuScript");
+			PauseMenuScript script = (PauseMenuScript)GetComponent("PauseMenuScript");
 			script.isEnabled = 1;
 		}
 	}
@@ -92,7 +91,6 @@ public class SmoothFollow : MonoBehaviour
 		// Stores the full bar width once, before LateUpdate starts shrinking it, so the bar always
 		// shrinks from the original size.
 		healthGUIWidth = healthGUI.pixelInset.width;
-		var interval = new WaitForSeconds(5);
 		speedForPoint = (int)PlayerPrefs.GetFloat("ForwardSpeed");
 		
 		ammoCountMissile = PlayerPrefs.GetInt("MaxNumMunizioni");

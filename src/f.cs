@@ -18,10 +18,8 @@ public class f : MonoBehaviour {
     public virtual IEnumerator Start() {
         Vector3 explosionPosition = this.transform.position;
         Collider[] colliders = Physics.OverlapSphere(explosionPosition, this.explosionRadius);
-        int i = 0;
-        Collider[] collider = colliders;
-        if (collider != null) for(i = 0; i < collider.Length; i++) {
-            Collider hit = collider[i];
+        if (colliders != null) for(int i = 0; i < colliders.Length; i++) {
+            Collider hit = colliders[i];
             Vector3 closestPoint = hit.ClosestPointOnBounds(explosionPosition);
             float distance = Vector3.Distance(closestPoint, explosionPosition);
             float hitPoints = 1f - Mathf.Clamp01(distance / this.explosionRadius);
@@ -29,10 +27,8 @@ public class f : MonoBehaviour {
             hit.SendMessageUpwards("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
         }
         colliders = Physics.OverlapSphere(explosionPosition, this.explosionRadius);
-        int j = 0;
-        Collider[] collider2 = colliders;
-        if (collider2 != null) for(j = 0; j < collider2.Length; j++) {
-            Collider hit = collider2[j];
+        if (colliders != null) for(int j = 0; j < colliders.Length; j++) {
+            Collider hit = colliders[j];
             // Force pass runs after all damage is sent. The upward modifier of 3 lifts hit bodies
             // as well as pushing them out.
             if (hit.rigidbody) hit.rigidbody.AddExplosionForce(this.explosionPower, explosionPosition, this.explosionRadius, 3.0F);

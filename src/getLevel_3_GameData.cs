@@ -42,7 +42,6 @@ public class GetLevel_3_GameData : MonoBehaviour{
 			PlayerPrefs.SetInt("MaxNumMunizioni_3", valoreMissili);
 			PlayerPrefs.SetInt("BersagliDaColpire_3", valoreBersagli);
 			
-			int valoreTempoTemp = int.Parse(tempo);
 			// Minutes map to stored values: 1 gives -48, 2 gives 12, 3 gives 72, and 4 or more
 			// gives minutes times 24, e.g. 6 gives 144. Zero or negative input is stored
 			// unchanged.
@@ -60,7 +59,7 @@ public class GetLevel_3_GameData : MonoBehaviour{
 			}
 			else if (valoreTempo >3)
 			{
-				valoreTempo = (valoreTempoTemp * 24); 	// in base al valore di tempo immesso dal giocatore
+				valoreTempo = valoreTempo * 24; 	// in base al valore di tempo immesso dal giocatore
 																				// valoreTempo -3 (non conta piu le prime 3 voci) = numero di 24 da aggiungega al 72)
 			}
 	

@@ -20,17 +20,16 @@ public class GetTargher : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool b = true;
 		if(tag == "hideTarget")
 		{
 			
 			// Only an enabled manager is incremented, which avoids counting while a manager is
 			// switched off between scenes.
-			if (gotTargManager.enabled == b)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
+			if (gotTargManager.enabled)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
 			{
 				gotTargManager.gotTargetCount = gotTargManager.gotTargetCount + 1;
 			}
-			if (gotTargManagerBullet.enabled == b)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
+			if (gotTargManagerBullet.enabled)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
 			{
 				gotTargManagerBullet.gotTargetCount = gotTargManagerBullet.gotTargetCount + 1;
 			}
@@ -40,11 +39,11 @@ public class GetTargher : MonoBehaviour
 		}
 		if(tag == "hideCenter")
 		{
-			if (gotTargManager.enabled == b)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
+			if (gotTargManager.enabled)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
 			{
 				gotTargManager.gotTargetCount = gotTargManager.gotTargetCount + 1;
 			}
-			if (gotTargManagerBullet.enabled == b)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
+			if (gotTargManagerBullet.enabled)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
 			{
 				gotTargManagerBullet.gotTargetCount = gotTargManagerBullet.gotTargetCount + 1;
 			}	
@@ -53,11 +52,11 @@ public class GetTargher : MonoBehaviour
 		
 		if(tag == "hideTargetCompleto")
 		{
-			if (gotTargManager.enabled == b)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
+			if (gotTargManager.enabled)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
 			{
 				gotTargManager.gotTargetCount = gotTargManager.gotTargetCount + 1;
 			}
-			if (gotTargManagerBullet.enabled == b)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
+			if (gotTargManagerBullet.enabled)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
 			{
 				gotTargManagerBullet.gotTargetCount = gotTargManagerBullet.gotTargetCount + 1;
 			}	
@@ -70,16 +69,15 @@ public class GetTargher : MonoBehaviour
 	// per collisioni circle con capsulecollider nei level 3 e 4
 	public virtual System.Collections.IEnumerator  OnCollisionEnter(Collision collision)
 	{
-  		bool b = true;
   		if (collision.relativeVelocity.magnitude > 50)
 		{
 			if(tag == "hideCenter")
 			{
-				if (gotTargManager.enabled == b)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
+				if (gotTargManager.enabled)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
 				{
 					gotTargManager.gotTargetCount = gotTargManager.gotTargetCount + 1;
 				}	
-				if (gotTargManagerBullet.enabled == b)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
+				if (gotTargManagerBullet.enabled)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
 				{
 					gotTargManagerBullet.gotTargetCount = gotTargManagerBullet.gotTargetCount + 1;
 				}
@@ -92,11 +90,11 @@ public class GetTargher : MonoBehaviour
 		
 			if(tag == "hideTarget")
 			{
-				if (gotTargManager.enabled == b)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
+				if (gotTargManager.enabled)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
 				{
 					gotTargManager.gotTargetCount = gotTargManager.gotTargetCount + 1;
 				}	
-				if (gotTargManagerBullet.enabled == b)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
+				if (gotTargManagerBullet.enabled)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
 				{
 					gotTargManagerBullet.gotTargetCount = gotTargManagerBullet.gotTargetCount + 1;
 				}
@@ -105,11 +103,11 @@ public class GetTargher : MonoBehaviour
 			
 			if(tag == "hideTargetCompleto")
 			{
-				if (gotTargManager.enabled == b)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
+				if (gotTargManager.enabled)	// se il gestore di missili non e attivato evita attriti nel passaggio da scena a scena
 				{
 					gotTargManager.gotTargetCount = gotTargManager.gotTargetCount + 1;
 				}	
-				if (gotTargManagerBullet.enabled == b)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
+				if (gotTargManagerBullet.enabled)	// se il gestore di munizioni non e attivato evita attriti nel passaggio da scena a scena
 				{
 					gotTargManagerBullet.gotTargetCount = gotTargManagerBullet.gotTargetCount + 1;
 				}					

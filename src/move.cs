@@ -9,9 +9,8 @@ private GameObject tweenTarget;
 
 public virtual void Start()
 {
-move thisRoller = this;
 tweenTarget = gameObject;
-thisRoller.roll("right");
+roll("right");
 }
 
 /// <summary>
@@ -22,16 +21,14 @@ thisRoller.roll("right");
 private void roll(string direction)
 {
 
-string selected = direction;
-
-if ((selected == "right")){
+if (direction == "right"){
 iTween.MoveTo(tweenTarget, new Hash(
 "x", (transform.position.x + 200),
 "onComplete", "roll",
 "onCompleteParams", "left",
 "time", 18));
 }else{
-if ((selected == "left")){
+if (direction == "left"){
 iTween.MoveTo(tweenTarget, new Hash(
 "x", (transform.position.x - 200),
 "onComplete", "roll",
