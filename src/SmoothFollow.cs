@@ -195,11 +195,11 @@ public class SmoothFollow : MonoBehaviour
 		
 		var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 	
-		Vector3 v3p = target.position - (currentRotation * Vector3.forward * distance);
+		Vector3 newPosition = target.position - (currentRotation * Vector3.forward * distance);
 		// Height is damped separately, so the horizontal offset follows the damped heading while y
 		// lags behind on its own.
-		v3p.y = currentHeight;
-		transform.position = v3p;
+		newPosition.y = currentHeight;
+		transform.position = newPosition;
 		
 		
 		this.transform.LookAt(target);
@@ -323,53 +323,53 @@ public class SmoothFollow : MonoBehaviour
 	/// </summary>
 	public void setPoints ()
 	{
-		var num1 = PlayerPrefs.GetInt("PointQuinto");
-		var num2 = PlayerPrefs.GetInt("PointQuarto");
-		var num3 = PlayerPrefs.GetInt("PointTerzo");
-		var num4 = PlayerPrefs.GetInt("PointSecondo");
-		var num5 = PlayerPrefs.GetInt("PointPrimo");
+		var point5 = PlayerPrefs.GetInt("PointQuinto");
+		var point4 = PlayerPrefs.GetInt("PointQuarto");
+		var point3 = PlayerPrefs.GetInt("PointTerzo");
+		var point2 = PlayerPrefs.GetInt("PointSecondo");
+		var point1 = PlayerPrefs.GetInt("PointPrimo");
 		
-		if(this.points > num5)
+		if(this.points > point1)
 		{
-			PlayerPrefs.SetInt("PointQuinto", num2);
-			PlayerPrefs.SetInt("PointQuarto", num3);
-			PlayerPrefs.SetInt("PointTerzo", num4);
-			PlayerPrefs.SetInt("PointSecondo", num5);
+			PlayerPrefs.SetInt("PointQuinto", point4);
+			PlayerPrefs.SetInt("PointQuarto", point3);
+			PlayerPrefs.SetInt("PointTerzo", point2);
+			PlayerPrefs.SetInt("PointSecondo", point1);
 			PlayerPrefs.SetInt("PointPrimo", this.points);
-			Debug.Log(num5 + "-" + num4 + "-" + num3 + "-" + num2 + "-" + num1);
+			Debug.Log(point1 + "-" + point2 + "-" + point3 + "-" + point4 + "-" + point5);
 		}
 		else
 		{
-			if(this.points > num4)
+			if(this.points > point2)
 			{
-				PlayerPrefs.SetInt("PointQuinto", num2);
-				PlayerPrefs.SetInt("PointQuarto", num3);
-				PlayerPrefs.SetInt("PointTerzo", num4);
+				PlayerPrefs.SetInt("PointQuinto", point4);
+				PlayerPrefs.SetInt("PointQuarto", point3);
+				PlayerPrefs.SetInt("PointTerzo", point2);
 				PlayerPrefs.SetInt("PointSecondo", this.points);
-				Debug.Log(num5 + "-" + num4 + "-" + num3 + "-" + num2 + "-" + num1);
+				Debug.Log(point1 + "-" + point2 + "-" + point3 + "-" + point4 + "-" + point5);
 			}
 			else
 			{
-				if(this.points > num3)
+				if(this.points > point3)
 				{
-					PlayerPrefs.SetInt("PointQuinto", num2);
-					PlayerPrefs.SetInt("PointQuarto", num3);
+					PlayerPrefs.SetInt("PointQuinto", point4);
+					PlayerPrefs.SetInt("PointQuarto", point3);
 					PlayerPrefs.SetInt("PointTerzo", this.points);
-					Debug.Log(num5 + "-" + num4 + "-" + num3 + "-" + num2 + "-" + num1);
+					Debug.Log(point1 + "-" + point2 + "-" + point3 + "-" + point4 + "-" + point5);
 				}
 				else
 				{
-					if(this.points > num2)
+					if(this.points > point4)
 					{
-						PlayerPrefs.SetInt("PointQuinto", num2);
+						PlayerPrefs.SetInt("PointQuinto", point4);
 						PlayerPrefs.SetInt("PointQuarto", this.points);
-						Debug.Log(num5 + "-" + num4 + "-" + num3 + "-" + num2 + "-" + num1);
+						Debug.Log(point1 + "-" + point2 + "-" + point3 + "-" + point4 + "-" + point5);
 					}
 					else
 					{
-						if(this.points > num1)
+						if(this.points > point5)
 							PlayerPrefs.SetInt("PointQuinto", this.points);
-						Debug.Log(num5 + "-" + num4 + "-" + num3 + "-" + num2 + "-" + num1);
+						Debug.Log(point1 + "-" + point2 + "-" + point3 + "-" + point4 + "-" + point5);
 					}
 				}
 			}

@@ -37,15 +37,15 @@ public class GetMessageScript : MonoBehaviour
     public virtual System.Collections.IEnumerator putMessage ()
     {
         string secretKey = "YOUR_SECRET_KEY"; // Edit this value and make sure it's the same as the one stored on the server
-        string addScoreUrl = "http://www.messages.example/addmessage.php?";
+        string addMessageUrl = "http://www.messages.example/addmessage.php?";
         // The message is URL-escaped, but the key is appended as it is.
-        string highscore_url = addScoreUrl + "message=" + WWW.EscapeURL (stringToEdit) + "&secret=" + secretKey;
-        WWW hs_post = new WWW (highscore_url);
+        string messageUrl = addMessageUrl + "message=" + WWW.EscapeURL (stringToEdit) + "&secret=" + secretKey;
+        WWW messagePost = new WWW (messageUrl);
         // Waits until the request finishes; a null or empty error string counts as success.
-        yield return hs_post;
-        if (!(string.IsNullOrEmpty (hs_post.error)))
+        yield return messagePost;
+        if (!(string.IsNullOrEmpty (messagePost.error)))
         {
-            print ("There was an error posting the high score: " + hs_post.error);
+            print ("There was an error posting the high score: " + messagePost.error);
         }
         else
         {
