@@ -48,27 +48,27 @@ Debug.Log("setUpLevelData*******************");
 // A level's values are written only while its Configured flag reads 0, which is also what GetInt
 // returns for a missing key; a nonzero flag keeps the stored values and ignores edits to the
 // fields.
-if ((PlayerPrefs.GetInt("Configured_Learning") == 0)){
+if (PlayerPrefs.GetInt("Configured_Learning") == 0){
 PlayerPrefs.SetInt("MaxNumMunizioni_L", MaxNumMunizioni_L);
 PlayerPrefs.SetInt("BersagliDaColpire_L", BersagliDaColpire_L);
 PlayerPrefs.SetInt("TempoDisponibile_L", TempoDisponibile_L);
 }
-if ((PlayerPrefs.GetInt("Configured_Lev_1") == 0)){
+if (PlayerPrefs.GetInt("Configured_Lev_1") == 0){
 PlayerPrefs.SetInt("MaxNumMunizioni_1", MaxNumMunizioni_1);
 PlayerPrefs.SetInt("BersagliDaColpire_1", BersagliDaColpire_1);
 PlayerPrefs.SetInt("TempoDisponibile_1", TempoDisponibile_1);
 }
-if ((PlayerPrefs.GetInt("Configured_Lev_2") == 0)){
+if (PlayerPrefs.GetInt("Configured_Lev_2") == 0){
 PlayerPrefs.SetInt("MaxNumMunizioni_2", MaxNumMunizioni_2);
 PlayerPrefs.SetInt("BersagliDaColpire_2", BersagliDaColpire_2);
 PlayerPrefs.SetInt("TempoDisponibile_2", TempoDisponibile_2);
 }
-if ((PlayerPrefs.GetInt("Configured_Lev_3") == 0)){
+if (PlayerPrefs.GetInt("Configured_Lev_3") == 0){
 PlayerPrefs.SetInt("MaxNumMunizioni_3", MaxNumMunizioni_3);
 PlayerPrefs.SetInt("BersagliDaColpire_3", BersagliDaColpire_3);
 PlayerPrefs.SetInt("TempoDisponibile_3", TempoDisponibile_3);
 }
-if ((PlayerPrefs.GetInt("Configured_Lev_4") == 0)){
+if (PlayerPrefs.GetInt("Configured_Lev_4") == 0){
 PlayerPrefs.SetInt("MaxNumMunizioni_4", MaxNumMunizioni_4);
 PlayerPrefs.SetInt("BersagliDaColpire_4", BersagliDaColpire_4);
 PlayerPrefs.SetInt("TempoDisponibile_4", TempoDisponibile_4);

@@ -31,9 +31,9 @@ public virtual void Update()
 {
 // On touch platforms a new touch does nothing, so only the space key on other platforms leaves
 // this screen.
-if (((Application.platform == RuntimePlatform.IPhonePlayer) || (Application.platform == RuntimePlatform.Android))){
+if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android){
 foreach (Touch t in Input.touches) {
-if ((t.phase == TouchPhase.Began)){
+if (t.phase == TouchPhase.Began){
 }
 }
 }else {
@@ -48,7 +48,7 @@ Application.LoadLevel(0);
 
 public virtual void thePauseMenu()
 {
-GUI.BeginGroup(new Rect(((Screen.width / 2) - (150)), 50, 300, 200));
+GUI.BeginGroup(new Rect(Screen.width / 2 - 150, 50, 300, 200));
 GUI.Box(new Rect(0, 0, 300, 250), string.Empty);
 
 if (GUI.Button(new Rect(55, 100, 180, 30), "Main Menu")){
