@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -126,7 +125,7 @@ public class PlayerControls : MonoBehaviour
 		}
 		MonoBehaviour.print("Die.......");
 		int currLevel = PlayerPrefs.GetInt("currentLevel");
-		Debug.Log(RuntimeServices.op_Addition("[ApplyDamage][die] currentLevel = ", currLevel));
+		Debug.Log("[ApplyDamage][die] currentLevel = " + currLevel);
 		// On Android and BlackBerry the next scene loads at once; elsewhere a one-second wait
 		// comes first.
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.BlackBerryPlayer)
@@ -279,7 +278,7 @@ public class PlayerControls : MonoBehaviour
 		{
 			forwardForce = 50f;
 		}
-		Debug.Log(RuntimeServices.op_Addition("player control forwardForce -> ", forwardForce));
+		Debug.Log("player control forwardForce -> " + forwardForce);
 		SoundON = PlayerPrefs.GetInt("soundOnOff");
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.BlackBerryPlayer)
 		{

@@ -1,5 +1,5 @@
-// Stand-in for the Boo.Lang runtime (not served by any registry): the helpers that the game's
-// converted scripts call, and Hash, a Hashtable made from its key/value pairs.
+// Stand-in for the Boo.Lang runtime (not served by any registry): Hash, a Hashtable made from its
+// key/value pairs, which the game's converted scripts call.
 using System.Collections;
 
 namespace Boo.Lang
@@ -10,14 +10,5 @@ namespace Boo.Lang
 		{
 			for (int i = 0; i + 1 < pairs.Length; i += 2) this[pairs[i]] = pairs[i + 1];
 		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string lhs, int rhs) { return lhs + rhs; }
-		public static string op_Addition(string lhs, float rhs) { return lhs + rhs; }
 	}
 }
